@@ -136,6 +136,26 @@ public class ChangeWeapon : MonoBehaviour
             }
             weapon.GetComponent<Image>().sprite = pgsprite;
         }
+        if (Input.GetKeyDown(KeyCode.Alpha5))
+        {
+            if (Global.pers == 1)
+            {
+                UltWeapon.GetComponent<FirescriptFT>().enabled = true;
+            }
+            if (Global.pers == 2)
+            {
+                UltWeapon.GetComponent<FirescriptMG>().enabled = true;
+            }
+            Ultcam.depth = 3;
+            HG.GetComponent<FirescriptAR>().enabled = false;
+            HGcam.depth = -1;
+            AR.GetComponent<FirescriptAR>().enabled = false;
+            ARcam.depth = -1;
+            SG.GetComponent<FirescriptSG>().enabled = false;
+            SGcam.depth = -1;
+            PG.GetComponent<FirescriptPG>().enabled = false;
+            PGcam.depth = -1;
+        }
         if(TurnOffAll == true)
         {
             HG.GetComponent<FirescriptAR>().enabled = false;

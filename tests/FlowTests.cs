@@ -10,7 +10,9 @@ public class FlowTests : GameTest
     {
         MainMenuScript menu = Make<MainMenuScript>("menu");
         menu.controls = new GameObject("controls");
+        Cursor.visible = false;
         Engine.Step(0.02f);
+        Assert.True(Cursor.visible);
         Assert.False(menu.controls.activeSelf);
         menu.Controls();
         Assert.True(menu.controls.activeSelf);

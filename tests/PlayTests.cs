@@ -135,4 +135,77 @@ public class PlayTests : GameTest
         Assert.Null(stop.text.text);
         Assert.False(stop.textImage.activeSelf || stop.DocImage.activeSelf);
     }
+
+    static GameObject Weapon<T>(out Camera cam) where T : MonoBehaviour, new()
+    {
+        cam = Make<Camera>(typeof(T).Name);
+        ((dynamic)cam.gameObject.AddComponent<T>()).ammoStat = Make<Text>("ammo");
+        return cam.gameObject;
+    }
+
+    static ChangeWeapon Arsenal()
+    {
+        ChangeWeapon arms = Make<ChangeWeapon>("player", "Player");
+        arms.HG = Weapon<FirescriptAR>(out arms.HGcam);
+        arms.AR = Weapon<FirescriptAR>(out arms.ARcam);
+        arms.SG = Weapon<FirescriptSG>(out arms.SGcam);
+        arms.PG = Weapon<FirescriptPG>(out arms.PGcam);
+        arms.UltWeapon = Global.pers == 1 ? Weapon<FirescriptFT>(out arms.Ultcam) : Weapon<FirescriptMG>(out arms.Ultcam);
+        ((dynamic)arms.UltWeapon.GetComponent<MonoBehaviour>()).ps = Make<ParticleSystem>("particles");
+        arms.weapon = Make<Image>("hud");
+        arms.hgsprite = new Sprite();
+        arms.arsprite = new Sprite();
+        arms.sgsprite = new Sprite();
+        arms.nearCanvas = new GameObject("press E");
+        arms.shotgunPickup = Make<BoxCollider>("shotgun", "Shotgun").gameObject;
+        return arms;
+    }
+
+    static void AssertArmed(ChangeWeapon arms, GameObject armed)
+    {
+        foreach (GameObject w in new[] { arms.HG, arms.AR, arms.SG, arms.PG, arms.UltWeapon })
+        {
+            Assert.Equal(w == armed, ((Behaviour)w.GetComponent<MonoBehaviour>()).enabled);
+            Assert.Equal(w == armed ? 3 : -1, w.GetComponent<Camera>().depth);
+        }
+    }
+
+    [Fact]
+    public void WeaponsSwitchByKeyOnceOwnedAndTheUltimateFollowsTheCharacter()
+    {
+        Global.pers = 1;
+        ChangeWeapon arms = Arsenal();
+        Engine.Step(0.02f);
+        AssertArmed(arms, arms.HG);
+        Assert.Same(arms.hgsprite, arms.weapon.sprite);
+        Tap(KeyCode.Alpha2);
+        AssertArmed(arms, arms.AR);
+        Assert.Same(arms.arsprite, arms.weapon.sprite);
+        Tap(KeyCode.Alpha3);
+        Tap(KeyCode.Alpha4);
+        AssertArmed(arms, arms.AR);
+
+        arms.gameObject.SendMessage("OnTriggerEnter", arms.shotgunPickup.GetComponent<Collider>());
+        Assert.True(arms.nearCanvas.activeSelf);
+        Tap(KeyCode.E);
+        Assert.True(arms.shotgunPickup == null);
+        Tap(KeyCode.Alpha3);
+        AssertArmed(arms, arms.SG);
+        Assert.Same(arms.sgsprite, arms.weapon.sprite);
+        Tap(KeyCode.Alpha5);
+        AssertArmed(arms, arms.UltWeapon);
+
+        arms.TurnOffAll = true;
+        Engine.Step(0.02f);
+        AssertArmed(arms, null);
+        Assert.Null(arms.weapon.sprite);
+
+        Engine.Reset();
+        Global.pers = 2;
+        arms = Arsenal();
+        Engine.Step(0.02f);
+        Tap(KeyCode.Alpha5);
+        AssertArmed(arms, arms.UltWeapon);
+        Assert.True(arms.UltWeapon.GetComponent<FirescriptMG>().enabled);
+    }
 }

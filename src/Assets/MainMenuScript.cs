@@ -8,7 +8,7 @@ public class MainMenuScript : MonoBehaviour
     {
         controls.SetActive(false);
     }
-    public void update()
+    public void Update()
     {
         Cursor.visible = true;
     }

@@ -268,7 +268,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        E, G, O, Escape, LeftShift, Alpha1, Alpha2, Alpha3, Alpha4
+        E, G, O, Escape, LeftShift, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5
     }
 
     public class WaitForSeconds
