@@ -120,10 +120,16 @@ namespace UnityEngine
         // Calls a message method found by its exact name, private ones too; an exception is logged, as Unity does.
         internal static void Call(Component c, string name, object value)
         {
-            GameObject go = c.gameObject;
-            if (c.destroyed || !go.active || go.dying)
+            if (c.destroyed || !c.gameObject.active)
             {
                 return;
+            }
+            for (Transform t = c.transform; t is not null; t = t.parent)
+            {
+                if (t.gameObject.dying)
+                {
+                    return;
+                }
             }
             if (!methods.TryGetValue((c.GetType(), name), out MethodInfo m))
             {
@@ -193,6 +199,13 @@ namespace UnityEngine
             {
                 objects.Remove(go);
                 go.components.ForEach(c => c.destroyed = true);
+                foreach (GameObject child in objects.ToArray())
+                {
+                    if (ReferenceEquals(child.transform.parent, go.transform))
+                    {
+                        Kill(child);
+                    }
+                }
             }
         }
 
