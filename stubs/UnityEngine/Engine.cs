@@ -41,10 +41,10 @@ namespace UnityEngine
             SceneManager.Reset();
         }
 
-        // Steps 0.02 s frames until that much time has passed.
+        // Steps 0.02 s frames until that much time has passed, to the nearest frame.
         public static void Run(float seconds)
         {
-            for (int i = (int)Math.Ceiling(seconds / 0.02 - 1e-6); i > 0; i--)
+            for (int i = (int)Math.Round(seconds / 0.02); i > 0; i--)
             {
                 Step(0.02f);
             }
@@ -82,7 +82,7 @@ namespace UnityEngine
             }
             foreach (Routine r in routines.ToArray())
             {
-                if (routines.Contains(r) && r.frame < frame && now >= r.at - 1e-6)
+                if (routines.Contains(r) && r.frame < frame && now >= r.at - 1e-4)
                 {
                     routines.Remove(r);
                     Advance(r);
@@ -90,7 +90,7 @@ namespace UnityEngine
             }
             foreach ((Object obj, double at) d in destroys.ToArray())
             {
-                if (now >= d.at - 1e-6)
+                if (now >= d.at - 1e-4)
                 {
                     destroys.Remove(d);
                     Kill(d.obj);
