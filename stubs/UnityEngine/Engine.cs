@@ -104,7 +104,7 @@ namespace UnityEngine
             List<Component> live = new List<Component>();
             foreach (GameObject go in objects.ToArray())
             {
-                if (go.active && !go.dying)
+                if (go.active)
                 {
                     live.AddRange(go.components);
                 }
