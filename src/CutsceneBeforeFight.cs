@@ -42,7 +42,7 @@ public class CutsceneBeforeFight : MonoBehaviour
     }
     void OnTriggerEnter(Collider col)
     {
-        if(col.gameObject.tag == "Player")
+        if(col.gameObject.tag == "Player" && DoneDone == true)
         {
             near = true;
             nearCanvas.SetActive(true);
@@ -67,6 +67,7 @@ public class CutsceneBeforeFight : MonoBehaviour
             s.Play();
             pyro.GetComponent<ChangeWeapon>().TurnOffAll = true;
             nearCanvas.SetActive(false);
+            near = false;
         }
         if (Input.GetKeyDown(KeyCode.E) && near == true && Global.pers == 2)
         {
@@ -77,6 +78,7 @@ public class CutsceneBeforeFight : MonoBehaviour
             s.Play();
             heavy.GetComponent<ChangeWeapon>().TurnOffAll = true;
             nearCanvas.SetActive(false);
+            near = false;
         }
         if (DoneDone == true && msqt.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("done"))
         {

@@ -348,7 +348,11 @@ public class PlayTests : GameTest
         Assert.True(parts[0].useGravity && !parts[0].isKinematic && parts[5] != null);
         Assert.Equal(new Vector3(1, 2, 3), cutscene.mainMsqt.transform.position);
         Assert.False(arms.TurnOffAll || pyro.enabled);
-        Engine.Run(3.8f);
+        Tap(KeyCode.E);
+        Enter(cutscene);
+        Tap(KeyCode.E);
+        Assert.False(arms.TurnOffAll || pyro.enabled || cutscene.nearCanvas.activeSelf);
+        Engine.Run(3.76f);
         Assert.False(parts[3] == null);
         Engine.Run(0.3f);
         Assert.True(parts[3] == null);
