@@ -1,4 +1,4 @@
-// The start: the host's part of the Unity player, which can't run here. It holds the game's scenes,
+// The host's part of the Unity player, which can't run here. It holds the game's scenes,
 // made in code with just the objects that their scripts look up, and plays the game once through the
 // stand-in engine (stubs/UnityEngine), from the main menu to the credits and back.
 using System;

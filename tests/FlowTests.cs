@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs of the game's flow from scene to scene, as listed in ../shared/JOBS.md.
+// The game's flow from scene to scene.
 public class FlowTests : GameTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs of playing a level, as listed in ../shared/JOBS.md.
+// Playing a level.
 public class PlayTests : GameTest
 {
     SoldierScript soldier;
